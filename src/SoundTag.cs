@@ -1,0 +1,4 @@
+public enum SoundTag
+{
+	TRIANGLE_MOVE
+}
