@@ -34,9 +34,14 @@ public static class XMLManager
 		// FileMode.Create truncates any existing file, so an earlier save, encrypted or not, is
 		// replaced entirely.
 		FileStream fs = new FileStream(Application.persistentDataPath + "/" + fileName + ".xml", FileMode.Create);
-		serial.Serialize(information, fs);
-
-		fs.Close();
+		try
+		{
+			serial.Serialize(information, fs);
+		}
+		finally
+		{
+			fs.Close();
+		}
 
 		// If the user decides to encrypt the XML then encrypt it and save it again
 		if(encryptXML)
@@ -83,10 +88,16 @@ public static class XMLManager
 				fs.Close();
 				// Reopened because the failed attempt already moved the stream position. The retry
 				// reads the file the other way; if it also fails, its exception reaches the
-				// caller.
+				// caller once the file is closed.
 				fs = new FileStream(Application.persistentDataPath + "/" + fileName + ".xml", FileMode.Open);
-				information = (serial.Deserialize(isXMLEncrypted ? (fs as Stream) : CreateStreamFromString(XMLManager.Decrypt(fs))) as XMLDataType);
-				fs.Close();
+				try
+				{
+					information = (serial.Deserialize(isXMLEncrypted ? (fs as Stream) : CreateStreamFromString(XMLManager.Decrypt(fs))) as XMLDataType);
+				}
+				finally
+				{
+					fs.Close();
+				}
 			}
 		}
 
@@ -108,10 +119,16 @@ public static class XMLManager
 			FileStream fs = new FileStream(Application.persistentDataPath + "/" + fileName + ".xml", FileMode.Open);
 			// An empty file makes Decrypt throw, since it trims one character from an empty
 			// string.
-			xmlAsString = isEncrypted
-							? XMLManager.Decrypt(fs)
-							: new StreamReader(fs).ReadToEnd();
-			fs.Close();
+			try
+			{
+				xmlAsString = isEncrypted
+								? XMLManager.Decrypt(fs)
+								: new StreamReader(fs).ReadToEnd();
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 
 		return xmlAsString;
@@ -152,8 +169,15 @@ public static class XMLManager
 		if (File.Exists(Application.persistentDataPath + "/" + fileName + ".xml"))
 		{
 			FileStream revertThis = new FileStream(Application.persistentDataPath + "/" + fileName + ".xml", FileMode.Open);
-			string newXMLString = XMLManager.Decrypt(revertThis);
-			revertThis.Close();
+			string newXMLString;
+			try
+			{
+				newXMLString = XMLManager.Decrypt(revertThis);
+			}
+			finally
+			{
+				revertThis.Close();
+			}
 
 			StreamWriter writer = new StreamWriter(Application.persistentDataPath + "/" + fileName + ".xml", false);
 			writer.WriteLine(newXMLString);

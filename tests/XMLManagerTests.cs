@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -61,5 +62,27 @@ public class XMLManagerTests : SceneTest
 		File.WriteAllText(file("empty"), string.Empty);
 		using (FileStream fs = new FileStream(file("empty"), FileMode.Open))
 			Assert.ThrowsAny<ArgumentException>(() => XMLManager.Decrypt(fs));
+	}
+
+	static void assertClosed(string name)
+	{
+		new FileStream(file(name), FileMode.Open, FileAccess.Read, FileShare.None).Close();
+	}
+
+	[Fact]
+	public void aFailedSaveOrLoadClosesTheFile()
+	{
+		Assert.ThrowsAny<Exception>(() => XMLManager.SaveXML("unsupported", new Dictionary<string, int>()));
+		assertClosed("unsupported");
+
+		File.WriteAllText(file("corrupted"), "not a save");
+		Assert.ThrowsAny<Exception>(() => XMLManager.LoadXML<string[]>("corrupted", true));
+		assertClosed("corrupted");
+
+		File.WriteAllText(file("empty"), string.Empty);
+		Assert.ThrowsAny<ArgumentException>(() => XMLManager.LoadXMLAsString("empty", true));
+		assertClosed("empty");
+		Assert.ThrowsAny<ArgumentException>(() => XMLManager.RevertEncryption("empty"));
+		assertClosed("empty");
 	}
 }
