@@ -42,9 +42,8 @@ namespace Sakura
 			/// </summary>
 			public static float Truncate(this float value, int digits)
 			{
-				double mult = Math.Pow(10.0, (double)digits);
-				double result = Math.Truncate(mult * value) / mult;
-				return (float)result;
+				double mult = Math.Pow(10.0, digits);
+				return (float)(Math.Truncate(mult * value) / mult);
 			}
 		}
 	}
