@@ -79,7 +79,7 @@ public static class XMLManager
 			{
 				// The first attempt trusts isXMLEncrypted; any exception, not only a format
 				// mismatch, leads to the second attempt below.
-				information = (serial.Deserialize(isXMLEncrypted ? CreateStreamFromString(XMLManager.Decrypt(fs)) : (fs as Stream)) as XMLDataType);
+				information = (serial.Deserialize(isXMLEncrypted ? CreateStreamFromString(XMLManager.Decrypt(fs)) : fs) as XMLDataType);
 				fs.Close();
 			}
 			catch(Exception)
@@ -92,7 +92,7 @@ public static class XMLManager
 				fs = new FileStream(Application.persistentDataPath + "/" + fileName + ".xml", FileMode.Open);
 				try
 				{
-					information = (serial.Deserialize(isXMLEncrypted ? (fs as Stream) : CreateStreamFromString(XMLManager.Decrypt(fs))) as XMLDataType);
+					information = (serial.Deserialize(isXMLEncrypted ? fs : CreateStreamFromString(XMLManager.Decrypt(fs))) as XMLDataType);
 				}
 				finally
 				{
