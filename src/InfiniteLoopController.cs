@@ -59,10 +59,9 @@ public class InfiniteLoopController : MonoBehaviour {
 	/// levels).
 	/// </summary>
 	public void enableButtons () {
-		int b = GM.instance.selectedLevelPack;
 		int currentLevelID = GM.instance.getLevelID();
 		// Any pack number above 3 falls to the 25-level rule.
-		switch (b) {
+		switch (GM.instance.selectedLevelPack) {
 		case 0:
 			atEnd = currentLevelID == 8;
 			nearEnd = currentLevelID == 7;
@@ -85,8 +84,8 @@ public class InfiniteLoopController : MonoBehaviour {
 			break;
 		}
 		// movementButtons is expected to hold at least 12 entries; indices 0-2 and 6-8 move back,
-		// 3-5 and 9-11 move forward, with 2/5/8/11 apparently the two-step moves given which ones
-		// the near-end cases disable.
+		// 3-5 and 9-11 move forward, with 0/6 and 5/11 the two-step moves, which the second level
+		// and the near-end cases disable.
 		if (currentLevelID == 0) {
             movementButtons[0].SetActive(false);
             movementButtons[1].SetActive(false);
